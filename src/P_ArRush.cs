@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class P_ArRush : GuiALRORIO<P_ArRush> {
+
+	// Use this for initialization
+	void Start () {
+		ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(PT);
+
+		StartCoroutine(EnableGame());
+	}
+
+	IEnumerator EnableGame(){
+		// Uses scaled time, so it stalls while Time.timeScale is zero.
+		yield return new WaitForSeconds(3f);
+				
+		// The menu fades in before the splash fades out.
+		ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
+		ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+		
+	}
+	
+
+}
