@@ -2,11 +2,11 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-public class P_ArRush : GuiALRORIO<P_ArRush> {
+public class P_ArRush : GuiBMB<P_ArRush> {
 
 	// Use this for initialization
 	void Start () {
-		ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(PT);
+		BMBSingleton<GuiManager>.I.FadeInAShitTone(PT);
 
 		StartCoroutine(EnableGame());
 	}
@@ -16,8 +16,8 @@ public class P_ArRush : GuiALRORIO<P_ArRush> {
 		yield return new WaitForSeconds(3f);
 				
 		// The menu fades in before the splash fades out.
-		ALRORIOSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
-		ALRORIOSingleton<GuiManager>.I.FadeOutAShitTone(PT);
+		BMBSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
+		BMBSingleton<GuiManager>.I.FadeOutAShitTone(PT);
 		
 	}
 	

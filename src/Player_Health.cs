@@ -22,8 +22,9 @@ public class Player_Health : BMBSingleton<Player_Health>
         if (hit.gameObject.tag == "Player" || hit.gameObject.tag == "Floor")
             return;
 
-        // Compares the squared speed, so the threshold is a relative speed of about 1.41.
-        if (hit.relativeVelocity.sqrMagnitude >= 2f)
+        // Compares the squared speed, so the threshold is a relative speed of about 1.41. While
+        // invulnerable, a crash costs nothing.
+        if (hit.relativeVelocity.sqrMagnitude >= 2f && !PUInvulnerable.Invulnerable)
         {
             _canBeHit = false;
 

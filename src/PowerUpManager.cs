@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Linq;
 using UnityEngine;
 
 public class PowerUpManager : BMBSingleton<PowerUpManager>
@@ -26,9 +27,7 @@ public class PowerUpManager : BMBSingleton<PowerUpManager>
                 if (BCManager.BcIsRunning(_bcRunPowerUps))
                     _bcRunPowerUps.Stop(false);
 
-                // Only finds components whose type is exactly PowerUp<MonoBehaviour>, not its
-                // subclasses.
-                foreach (PowerUp<MonoBehaviour> pu in FindObjectsOfType<PowerUp<MonoBehaviour>>())
+                foreach (IPowerUp pu in FindObjectsOfType<MonoBehaviour>().OfType<IPowerUp>())
                 {
                     pu.ForceStop();
                 }

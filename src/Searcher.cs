@@ -11,7 +11,7 @@ public static class Searcher
     /// </summary>
     public static T[] FindAllTInsideSphere<T>(Vector3 explosionPoint, float radius, float maxDistance) where T : Component
     {
-        // Collider-to-T casts use OfType, so colliders whose type is not T are dropped.
+        // Each collider gives its T component; colliders without one are dropped.
         return Physics.OverlapSphere(explosionPoint, radius).WhereCast<Collider, T>().ToArray();
     }
     public static U[] FindAllTInsideSphereAsU<T, U>(Vector3 explosionPoint, float radius, float maxDistance) where T : Component where U : Component
@@ -33,9 +33,8 @@ public static class Searcher
             ray.direction = (list[i].bounds.center - explosionPoint);
             Debug.DrawRay(ray.origin, ray.direction, Color.red);
             RaycastHit hit;
-            // A collider is kept if the ray toward its bounds centre hits anything at all, not
-            // necessarily that collider.
-            if (Physics.Raycast(ray, out hit))
+            // A collider is kept only if the ray toward its bounds centre hits that collider first.
+            if (Physics.Raycast(ray, out hit) && hit.collider == list[i])
             {
                 i++;
                 continue;
@@ -50,9 +49,9 @@ public static class Searcher
     {
         T[] inS = source as T[] ?? source.ToArray();
 
-        // Capacity is the input count; entries that are not a TT are left out.
+        // Capacity is the input count; entries that have no TT component are left out.
         List<TT> rList = new List<TT>(inS.Count());
-        rList.AddRange(inS.OfType<TT>());
+        rList.AddRange(inS.Select(c => c.GetComponent<TT>()).Where(tt => tt != null));
         return rList;
     }
 

@@ -1,0 +1,5 @@
+public class MiniteCounter : BMBSingleton<MiniteCounter>
+{
+    public float timer;
+    public float analyticsTimer;
+}

@@ -1,0 +1,4 @@
+public class P_Credits : GuiBMB<P_Credits>
+{
+    public void               Back                    ()           {  BMBSingleton<GuiManager>.I.GoBack();  }
+}

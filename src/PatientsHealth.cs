@@ -1,0 +1,4 @@
+public class PatientsHealth : BMBSingleton<PatientsHealth>
+{
+    public float Health;
+}
