@@ -45,7 +45,9 @@ namespace UnityEngine
         public static void Destroy(Object o)
         {
             GameObject go = o as GameObject;
-            if (go == null)
+            if (o == null)
+                return;
+            if (ReferenceEquals(go, null))
             {
                 o.destroyed = true;
                 ((Component)o).gameObject.components.Remove((Component)o);
