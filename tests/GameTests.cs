@@ -87,8 +87,7 @@ public class GameTests : Play
         Wait(.1f);
         P_Levels levels = BMBSingleton<P_Levels>.I;
         Assert.Equal(2, levels.CurrentLevelGui.LevelNum);
-        Assert.Equal(new[] { "Level 2 ", "Level 3", "Level 1" }.Select(n => n == "Level 3" ? "Locked" : n == "Level 1" ? "Level 1 ***" : n),
-            levels.GetComponentsInChildren<UILabel>().Select(l => l.text));
+        Assert.Equal(new[] { "Level 2 ", "Locked", "Level 1 ***" }, levels.GetComponentsInChildren<UILabel>().Select(l => l.text));
         Assert.Equal(3, levels.AllStars);
         Assert.Equal(9, levels.AllStarsAvailable);
     }
