@@ -21,6 +21,7 @@ public class PickUpPatient : BMB
 
     void OnTriggerExit(Collider exit)
     {
+        if (exit.tag != "Player") return;
         ResetTimer();
     }
 

@@ -12,7 +12,7 @@ public class Player_Health : BMBSingleton<Player_Health>
 {
     public float MPlayerHealth;
     public PatientsHealth ph;
-    private bool _canBeHit;
+    private bool _canBeHit = true;
 
     #region Methods
     #region OnCollision
@@ -23,8 +23,8 @@ public class Player_Health : BMBSingleton<Player_Health>
             return;
 
         // Compares the squared speed, so the threshold is a relative speed of about 1.41. While
-        // invulnerable, a crash costs nothing.
-        if (hit.relativeVelocity.sqrMagnitude >= 2f && !PUInvulnerable.Invulnerable)
+        // invulnerable, or within a second of the last costly crash, a crash costs nothing.
+        if (hit.relativeVelocity.sqrMagnitude >= 2f && !PUInvulnerable.Invulnerable && _canBeHit)
         {
             _canBeHit = false;
 

@@ -46,7 +46,7 @@ public abstract class PowerUp<T> : BMBSingleton<T>, IPowerUp where T : MonoBehav
     #endregion
     
     protected BCAdvanced BCRunPowerup;
-    private float _remainingTime, _startTime;
+    private float _remainingTime, _startTime, _realDuration;
 
     #region Overridden methods
 
@@ -62,15 +62,15 @@ public abstract class PowerUp<T> : BMBSingleton<T>, IPowerUp where T : MonoBehav
     }
     private void OnFailed()
     {
-        // Stores the time elapsed since the timer started, which OnHit then adds to the next
-        // duration.
-        _remainingTime = BMBSingleton<PerT>.I.Time - _startTime;
+        // Stores the time left on the timer, in milliseconds like Duration.
+        _remainingTime = _realDuration - (BMBSingleton<PerT>.I.Time - _startTime);
         End();
     }
 
     private IEnumerator CR_Timer(float realDuration)
     {
         _startTime = BMBSingleton<PerT>.I.Time;
+        _realDuration = realDuration;
         // Converts milliseconds to seconds for WaitForSeconds.
         yield return new WaitForSeconds(realDuration * .001f);
     }
@@ -106,11 +106,12 @@ public abstract class PowerUp<T> : BMBSingleton<T>, IPowerUp where T : MonoBehav
         
         var dur = Duration;
 
-        // Picking the same power-up up again restarts its timer, and the stored time is added to
-        // the new duration.
+        // Picking the same power-up up again restarts its timer, and the time left on the running
+        // one is added to the new duration.
         if (BCManager.BcIsRunning(BCRunPowerup))
         {
             BCRunPowerup.Stop(false);
+            _remainingTime = _realDuration - (BMBSingleton<PerT>.I.Time - _startTime);
             dur = dur + _remainingTime;
         }
         BCManager.Begin(ref BCRunPowerup, CR_Timer((float) dur), this, OnCompleted, OnFailed, "PowerUp Timer");

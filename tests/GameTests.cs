@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -141,10 +142,11 @@ public class GameTests : Play
         Crash("Wall", 1);
         Assert.Equal(100, health.MPlayerHealth);
         Crash("Wall", 20);
+        Crash("Wall", 20);
         Assert.Equal(80, health.MPlayerHealth);
         Assert.Equal(.8f, BMBSingleton<P_HUD>.I._healthBar.value);
         Assert.True(BMBSingleton<ScoreSystem>.I.roundScore < 0);
-        Wait(.1f);
+        Wait(1.1f);
         Assert.Equal(BMBSingleton<ScoreSystem>.I.roundScore.ToString(), BMBSingleton<P_HUD>.I.HudScoreLabel.text);
 
         BMBSingleton<PUInvulnerable>.I.OnHit();
@@ -252,13 +254,16 @@ public class GameTests : Play
     {
         StartLevel();
         Transform cars = BMBSingleton<VehicleSorter>.I.transform;
+        BMBSingleton<PUHalfCars>.I.Duration = 1000;
         BMBSingleton<PUHalfCars>.I.OnHit();
         Assert.Equal(new[] { true, false, true, false }, Enumerable.Range(0, 4).Select(i => cars.GetChild(i).gameObject.activeSelf));
-        Wait(20);
+        // PerT keeps real time, so the half second is slept as well as played.
+        Thread.Sleep(500);
+        Wait(.5f);
         BMBSingleton<PUHalfCars>.I.OnHit();
-        Wait(15);
+        Wait(1.2f);
         Assert.False(cars.GetChild(1).gameObject.activeSelf);
-        Wait(15.5f);
+        Wait(.4f);
         Assert.True(cars.GetChild(1).gameObject.activeSelf);
 
         BMBSingleton<PUHalfCars>.I.OnHit();
