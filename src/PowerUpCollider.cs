@@ -43,12 +43,12 @@ public class PowerUpCollider : BMB
     }
     #endregion
     #region OnEnable/OnDisable
-    protected new void OnEnable()
+    protected void OnEnable()
     {
         // Shows or hides only the renderer, so the pooled object stays in place.
         renderer.enabled = true;
     }
-    protected new void OnDisable()
+    protected void OnDisable()
     {
         renderer.enabled = false;
     }
