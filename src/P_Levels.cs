@@ -52,9 +52,7 @@ public class P_Levels : GuiBMB<P_Levels>
         _levelsGui = new LevelGui[_levelTableParent.childCount];
         for (int i = 0; i < _levelTableParent.childCount; i++)
         {
-            var lGui = _levelTableParent.GetChild(i);
-
-            var l = lGui.GetComponent<LevelGui>();
+            var l = _levelTableParent.GetChild(i).GetComponent<LevelGui>();
             l.SetLevelNum();
             // Slots are filled by LevelNum, not by child order. LevelNum must run 1..childCount
             // with no duplicates.
@@ -109,8 +107,8 @@ public class P_Levels : GuiBMB<P_Levels>
     {
 	    Debug.Log("CURRENT LEVE: " + CurrentLevelCnt);
         _mapData.LoadLevel(CurrentLevelCnt);
-        BMBSingleton<GuiManager>.I.FadeInAShitTone(new PanelTween[] { P_HUD.PT });
-        BMBSingleton<GuiManager>.I.FadeOutAShitTone(new PanelTween[] { PT });
+        BMBSingleton<GuiManager>.I.FadeInAShitTone(P_HUD.PT);
+        BMBSingleton<GuiManager>.I.FadeOutAShitTone(PT);
 
         BMBSingleton<GameManager>.I.GetGameReady();
         BMBSingleton<GameManager>.I.EnablePlayer();
@@ -132,7 +130,7 @@ public class P_Levels : GuiBMB<P_Levels>
 
         BMBSingleton<PatientLauncher>.I.CheckPatientsWithinMap();
         BMBSingleton<LookAtTargetSpot>.I.GetTargetSpot();
-        BMBSingleton<PatientsHealth>.I.Health = 000;
+        BMBSingleton<PatientsHealth>.I.Health = 0;
 
         ResetPlayer();
     }

@@ -9,9 +9,9 @@ public class P_PauseMenu : GuiBMB<P_PauseMenu>
 
     public void MainMenu()
     {
-        BMBSingleton<GuiManager>.I.FadeOutAShitTone(new PanelTween[] { P_HUD.PT});
-        BMBSingleton<GuiManager>.I.FadeOutAShitTone(new PanelTween[] { P_PauseMenu.PT });
-        BMBSingleton<GuiManager>.I.FadeInAShitTone(new PanelTween[] { P_MainMenu.PT });
+        BMBSingleton<GuiManager>.I.FadeOutAShitTone(P_HUD.PT);
+        BMBSingleton<GuiManager>.I.FadeOutAShitTone(P_PauseMenu.PT);
+        BMBSingleton<GuiManager>.I.FadeInAShitTone(P_MainMenu.PT);
 		BMBSingleton<GameManager>.I.DisablePlayer();
         BMBSingleton<GameManager>.I.GetGameReady();
 		BMBSingleton<Player>.I.paused = false;

@@ -29,7 +29,7 @@ public class PickUpPatient : BMB
     {
         // Accumulates seconds only while the player stays inside the trigger. Leaving resets it,
         // so the five seconds must be continuous.
-        Timer += 1 * Time.deltaTime;
+        Timer += Time.deltaTime;
     }
 
     void CollectPatient()
