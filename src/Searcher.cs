@@ -96,18 +96,18 @@ public static class Searcher
     public static bool GetClosestItemOfType<T>(Collider[] colliders, Vector3 midPoint, out T t) where T : Component
     {
         // Starts at infinity so the first match always wins; ties keep the earlier one.
-        float temp = float.PositiveInfinity;
+        float closestDistance = float.PositiveInfinity;
         t = null;
         foreach (Collider c in colliders)
         {
             T t1 = c.GetComponent<T>();
             if (t1 != null)
             {
-                float tempDist = Vector3.Distance(midPoint, c.transform.position);
-                if (tempDist >= temp)
+                float distance = Vector3.Distance(midPoint, c.transform.position);
+                if (distance >= closestDistance)
                     continue;
 
-                temp = tempDist;
+                closestDistance = distance;
                 t = t1;
             }
         }
@@ -122,16 +122,16 @@ public static class Searcher
 
     public static Transform FindUp<T>(Transform transform) where T : Component
     {
-        Transform rom = transform;
+        Transform ancestor = transform;
         // Starts from the parent and returns the first ancestor that has a T; if none does, the
         // top root is returned.
-        while (rom.parent != null)
+        while (ancestor.parent != null)
         {
-            rom = rom.parent;
-            if (rom.GetComponent<T>() != null)
+            ancestor = ancestor.parent;
+            if (ancestor.GetComponent<T>() != null)
                 break;
         }
 
-        return rom;
+        return ancestor;
     }
 }
